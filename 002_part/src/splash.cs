@@ -1,0 +1,23 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class splash : MonoBehaviour
+{
+    public splash() { }
+
+    public virtual void Start()
+    {
+        int screenHeight = Screen.height;
+        Rect r1 = gameObject.guiTexture.pixelInset;
+        r1.height = screenHeight;
+        gameObject.guiTexture.pixelInset = r1;
+        // Width keeps a 1000:1024 ratio to height, and multiplying first keeps integer precision:
+        // 768 gives 750.
+        int width = Screen.height * 1000 / 1024;
+        Rect r2 = gameObject.guiTexture.pixelInset;
+        r2.width = width;
+        gameObject.guiTexture.pixelInset = r2;
+        Application.LoadLevel("first");
+    }
+}

@@ -122,7 +122,8 @@ namespace UnityEngine
 		static void Contacts()
 		{
 			var boxes = Boxes();
-			touching.RemoveWhere(pair => !boxes.Contains(pair.Item1) || !boxes.Contains(pair.Item2));
+			var live = new HashSet<Collider>(boxes);
+			touching.RemoveWhere(pair => !live.Contains(pair.Item1) || !live.Contains(pair.Item2));
 			for (var i = 0; i < boxes.Count; i++)
 			{
 				for (var j = i + 1; j < boxes.Count; j++)

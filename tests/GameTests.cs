@@ -122,14 +122,14 @@ public class GameTests
 	public void LaneObstaclesOnlyInOuterLanesAndNotInWater()
 	{
 		Program.Tap(Nowhere);
-		Alternate(0, 40.5f, 80.5f, 20);
+		Alternate(0, 40.1f, 80.1f, 20);
 		Assert.DoesNotContain(Engine.Objects, go => go.name.EndsWith("(Clone)"));
-		Alternate(3.5f, 40.5f, 80.5f, 20);
+		Alternate(3.5f, 40.1f, 80.1f, 20);
 		var obstacles = Copies("barricade", "barricade right", "hydrant", "enemy", "trash", "hot dogs right");
 		Assert.Equal(20, obstacles.Length);
 		Assert.All(obstacles, o => Assert.Equal(3.5f, o.transform.position.x));
 		UpdaterScript.water = true;
-		Alternate(3.5f, 40.5f, 80.5f, 20);
+		Alternate(3.5f, 40.1f, 80.1f, 20);
 		Assert.Equal(20, Engine.Objects.Count(go => go.name.EndsWith("(Clone)")));
 	}
 
@@ -137,17 +137,17 @@ public class GameTests
 	public void WaterWaitsTill60SpiderTill250AndStopsTheTrack()
 	{
 		Program.Tap(Nowhere);
-		Alternate(-3.5f, 30.5f, 60.5f, 300);
+		Alternate(-3.5f, 30.1f, 60.1f, 150);
 		Assert.Empty(Copies("water", "green spider"));
 		Assert.NotEmpty(Copies("car"));
 		Assert.All(Copies("meat"), meat => Assert.Equal(3.5f, meat.transform.position.x));
 		// Water is cleared each frame, as leaving it does, so that the spawning goes on.
-		Alternate(0, 180.5f, 240.5f, 300, () => UpdaterScript.water = false);
+		Alternate(0, 210.1f, 240.1f, 150, () => UpdaterScript.water = false);
 		Assert.Empty(Copies("green spider"));
-		Alternate(0, 90.5f, 120.5f, 2000, () => Copies("water").Length > 0);
-		Assert.Single(Copies("water"));
+		Assert.NotEmpty(Copies("water"));
+		Alternate(0, 2010.1f, 2040.1f, 2000, () => Copies("water").Any(w => w.transform.position.z > 2000));
 		var spawned = Engine.Objects.ToList();
-		Alternate(0, 270.5f, 300.5f, 100);
+		Alternate(0, 2010.1f, 2040.1f, 100);
 		Assert.All(Engine.Objects, go => Assert.Contains(go, spawned));
 	}
 

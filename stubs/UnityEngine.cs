@@ -207,7 +207,7 @@ namespace UnityEngine
 
 	public struct Rect
 	{
-		public float x, y, width, height;
+		public float width, height;
 	}
 
 	public static class Time
@@ -241,9 +241,10 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) { return touches[index]; }
 	}
 
+	// Always along +z.
 	public struct Ray
 	{
-		public Vector3 origin, direction;
+		public Vector3 origin;
 	}
 
 	public struct RaycastHit
@@ -269,7 +270,7 @@ namespace UnityEngine
 		// One world unit a pixel, looking along +z.
 		public Ray ScreenPointToRay(Vector3 position)
 		{
-			return new Ray { origin = new Vector3(position.x, position.y, 0), direction = Vector3.forward };
+			return new Ray { origin = new Vector3(position.x, position.y, 0) };
 		}
 	}
 

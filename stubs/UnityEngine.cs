@@ -117,6 +117,20 @@ namespace UnityEngine
 			set { localPosition = parentTransform == null ? value : value - parentTransform.position; }
 		}
 
+		// The local rotation in degrees about x, y and z, as Quaternion.Euler takes them.
+		public Vector3 localEulerAngles
+		{
+			get
+			{
+				var q = localRotation;
+				var degrees = 180 / MathF.PI;
+				return new Vector3(
+					MathF.Asin(Math.Clamp(2 * (q.w * q.x - q.y * q.z), -1, 1)) * degrees,
+					MathF.Atan2(2 * (q.x * q.z + q.w * q.y), 1 - 2 * (q.x * q.x + q.y * q.y)) * degrees,
+					MathF.Atan2(2 * (q.x * q.y + q.w * q.z), 1 - 2 * (q.x * q.x + q.z * q.z)) * degrees);
+			}
+		}
+
 		// Moves along the object's own axes.
 		public void Translate(Vector3 translation)
 		{

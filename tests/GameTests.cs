@@ -190,7 +190,9 @@ public class GameTests
 		Assert.Equal(died, animal.animation.playing);
 		Assert.Equal(thrown, Math.Abs(animal.transform.position.x), 3);
 		Assert.Equal(from.z + (thrown > 0 ? 20 : 0), animal.transform.position.z, 3);
-		Assert.Equal(rolled, Math.Abs(animal.transform.localRotation.z) > 0.1f);
+		// Still facing the player, rolled 60 degrees towards the throw side.
+		var roll = rolled ? Math.Sign(animal.transform.position.x) * 60 : 0;
+		Assert.Equal((Quaternion.Euler(0, 180, roll) * new Vector3(0, 1, 1)).ToString(), (animal.transform.localRotation * new Vector3(0, 1, 1)).ToString());
 	}
 
 	[Fact]

@@ -90,8 +90,6 @@ public class pause1 : MonoBehaviour
 					// single touch triggers a button only once.
 					if (Input.GetTouch(0).phase == UnityEngine.TouchPhase.Ended)
 					{
-						// The sound is played here and again inside togglePause.
-						audio.PlayOneShot(drop);
 						togglePause();
 						return;
 					}

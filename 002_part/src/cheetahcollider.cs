@@ -106,9 +106,9 @@ public class cheetahcollider : MonoBehaviour
                     );
                     // The roll sign matches the throw side: +60 about z goes with the right throw.
                     transform.localRotation = Quaternion.Euler(
-                      transform.localRotation.x,
-                      transform.localRotation.y,
-                      transform.localRotation.z + 60
+                      transform.localEulerAngles.x,
+                      transform.localEulerAngles.y,
+                      transform.localEulerAngles.z + 60
                     );
                 }
                 else
@@ -126,9 +126,9 @@ public class cheetahcollider : MonoBehaviour
                       )
                     );
                     transform.localRotation = Quaternion.Euler(
-                      transform.localRotation.x,
-                      transform.localRotation.y,
-                      transform.localRotation.z - 60
+                      transform.localEulerAngles.x,
+                      transform.localEulerAngles.y,
+                      transform.localEulerAngles.z - 60
                     );
                 }
             }

@@ -68,7 +68,7 @@ public class dogcollider : MonoBehaviour
                 animation.Play("attack");
                 animation.PlayQueued("idle");
             }
-            else if (Eric.animation.IsPlaying("attack 4"))
+            else if (Eric.animation.IsPlaying("attack 4") && !killed)
             {
                 killed = true;
                 audio.volume = 1;

@@ -104,9 +104,9 @@ public class tigercollider : MonoBehaviour
                     );
                     // The roll sign matches the throw side: +60 about z goes with the right throw.
                     transform.localRotation = Quaternion.Euler(
-                      transform.localRotation.x,
-                      transform.localRotation.y,
-                      transform.localRotation.z + 60
+                      transform.localEulerAngles.x,
+                      transform.localEulerAngles.y,
+                      transform.localEulerAngles.z + 60
                     );
                 }
                 else
@@ -124,9 +124,9 @@ public class tigercollider : MonoBehaviour
                       )
                     );
                     transform.localRotation = Quaternion.Euler(
-                      transform.localRotation.x,
-                      transform.localRotation.y,
-                      transform.localRotation.z - 60
+                      transform.localEulerAngles.x,
+                      transform.localEulerAngles.y,
+                      transform.localEulerAngles.z - 60
                     );
                 }
             }

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 
 /// <summary>
@@ -179,7 +178,7 @@ public class UpdaterScript : MonoBehaviour
 			xposcount = 1;
 		}
 		// Whole-unit z, used by the modulo checks and the distance thresholds below.
-		intpos = UnityBuiltins.parseInt(transform.position.z);
+		intpos = (int)transform.position.z;
 		// Past z 500 whale rows come every 20 units instead of 30; this is never set back to 30
 		// outside Start.
 		if (intpos > 500)

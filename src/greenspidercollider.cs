@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using System.Collections.Generic;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 /// <summary>
@@ -48,18 +46,7 @@ public class greenspidercollider : MonoBehaviour
     public virtual void OnTriggerEnter(Collider other)
     {
         // Logged for every contact, including ones that are not the player.
-        Debug.Log(
-          RuntimeServices.op_Addition(
-            RuntimeServices.op_Addition(
-              RuntimeServices.op_Addition(
-                "LYCON TRIGGER ",
-                gameObject.name
-              ),
-              " with "
-            ),
-            other.gameObject.name
-          )
-        );
+        Debug.Log("LYCON TRIGGER " + gameObject.name + " with " + other.gameObject.name);
 
         if (other.gameObject.name == "Bip01 Pelvis" && PONMenu.playing)
         {

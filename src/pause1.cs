@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 
@@ -151,8 +150,8 @@ public class pause1 : MonoBehaviour
 				gameovergui.active = false;
 				UpdaterScript.score = 0;
 				UpdaterScript.coincount = 0;
-				thisscore.text = RuntimeServices.op_Addition(0, string.Empty);
-				thiscoin.text = RuntimeServices.op_Addition(0, string.Empty);
+				thisscore.text = "" + 0;
+				thiscoin.text = "" + 0;
 				PONMenu.first = true;
 				PONMenu.playing = true;
 				PONMenu.home = false;

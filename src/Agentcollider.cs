@@ -28,7 +28,7 @@ public class Agentcollider : MonoBehaviour
 	
 	public virtual IEnumerator OnTriggerEnter(Collider other)
 	{
-		if (((Object) other.gameObject).name == "Bip01 Pelvis" && PONMenu.playing){
+		if (other.gameObject.name == "Bip01 Pelvis" && PONMenu.playing){
 			// Turned off first so that repeated contacts settle only one outcome.
 			collider.enabled = false;
 			// Without attack 4 the player loses and play stops. With it, this enemy is marked

@@ -32,7 +32,7 @@ public class LIONCOLLIDER : MonoBehaviour
 	public virtual IEnumerator OnTriggerEnter(Collider other)
 	{
 		// Only contact with the player's pelvis bone counts, and only while a round is playing.
-		if (((Object) other.gameObject).name == "Bip01 Pelvis" && PONMenu.playing){
+		if (other.gameObject.name == "Bip01 Pelvis" && PONMenu.playing){
 			// Turned off first so later trigger contacts cannot run the outcome again.
 			collider.enabled = false;
 			if (!iRadar.animation.IsPlaying("attack 4")){

@@ -8,15 +8,13 @@ public class splash : MonoBehaviour
 
     public virtual void Start()
     {
-        int screenHeight = Screen.height;
         Rect r1 = gameObject.guiTexture.pixelInset;
-        r1.height = screenHeight;
+        r1.height = Screen.height;
         gameObject.guiTexture.pixelInset = r1;
         // Width keeps a 1000:1024 ratio to height, and multiplying first keeps integer precision:
         // 768 gives 750.
-        int width = Screen.height * 1000 / 1024;
         Rect r2 = gameObject.guiTexture.pixelInset;
-        r2.width = width;
+        r2.width = Screen.height * 1000 / 1024;
         gameObject.guiTexture.pixelInset = r2;
         Application.LoadLevel("first");
     }

@@ -162,12 +162,12 @@ public class UpdaterScript : MonoBehaviour
 	{
 		// Lane from x: above 3 is the right lane (3.5, index 2), below -3 the left (-3.5, index
 		// 0), otherwise the centre (0, index 1).
-		if (!(transform.position.x <= 3))
+		if (transform.position.x > 3)
 		{
 			xpos = 3.5f;
 			xposcount = 2;
 		}
-		else if (!(transform.position.x >= -3))
+		else if (transform.position.x < -3)
 		{
 			xpos = -3.5f;
 			xposcount = 0;
@@ -342,14 +342,14 @@ public class UpdaterScript : MonoBehaviour
 		Transform spawned;
 		// True only when z mod cargap lies strictly between 0 and 1, the first unit of each
 		// 30-unit step; previouscar then keeps it to one firing per step.
-		if (!(transform.position.z % cargap <= 0) && !(transform.position.z % cargap >= 1) && !(transform.position.z <= 0) && !water)
+		if (transform.position.z % cargap > 0 && transform.position.z % cargap < 1 && transform.position.z > 0 && !water)
 		{
 			// Step index, e.g. z 60.4 / 30 gives 2.
 			currentcar = (int)(transform.position.z / cargap);
 			if (previouscar != currentcar)
 			{
 				// Speed rises 0.2 per step while below 35, so it can end just above 35.
-				if (!(myFirstPersonController.forwardSpeed >= 35))
+				if (myFirstPersonController.forwardSpeed < 35)
 				{
 					myFirstPersonController.forwardSpeed += 0.2f;
 				}
@@ -484,7 +484,7 @@ public class UpdaterScript : MonoBehaviour
 		}
 		// Same first-unit window as the ground hazards, with a 2-unit step, so the score grows by
 		// 8 per 2 units run.
-		if (!(transform.position.z % scoregap <= 0) && !(transform.position.z % scoregap >= 1))
+		if (transform.position.z % scoregap > 0 && transform.position.z % scoregap < 1)
 		{
 			currentscore = (int)(transform.position.z / scoregap);
 			if (previousscore != currentscore)
@@ -494,7 +494,6 @@ public class UpdaterScript : MonoBehaviour
 			}
 			previousscore = (int)(transform.position.z / scoregap);
 		}
-		return;
 	}
 
 	public virtual void Main()

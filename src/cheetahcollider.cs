@@ -23,8 +23,6 @@ public class cheetahcollider : MonoBehaviour
 
     public bool killed;
 
-    public cheetahcollider() { }
-
     public virtual void Start() { killed = false; }
 
     /// <summary>
@@ -34,7 +32,7 @@ public class cheetahcollider : MonoBehaviour
     /// </summary>
     public virtual IEnumerator MoveObject(Transform thisTransform, Vector3 startPos, Vector3 endPos, float time)
     {
-        var i = default(float);
+        float i = 0;
         float rate = 1 / time;
         while (i < 1)
         {

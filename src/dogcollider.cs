@@ -19,13 +19,11 @@ public class dogcollider : MonoBehaviour
 
     public bool killed;
 
-    public dogcollider() { }
-
     public virtual void Start() { killed = false; }
 
     public virtual IEnumerator MoveObject(Transform thisTransform, Vector3 startPos, Vector3 endPos, float time)
     {
-        var i = default(float);
+        float i = 0;
         float rate = 1 / time;
         while (i < 1)
         {

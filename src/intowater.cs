@@ -11,8 +11,6 @@ public class intowater : MonoBehaviour
 
     public AudioClip blum;
 
-    public intowater() { }
-
     public virtual void Start() { audio.volume = 1; }
 
     public virtual void Update() { }

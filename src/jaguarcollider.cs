@@ -23,8 +23,6 @@ public class jaguarcollider : MonoBehaviour
 
     public bool killed;
 
-    public jaguarcollider() { }
-
     public virtual void Start()
     {
         killed = false;
@@ -39,7 +37,7 @@ public class jaguarcollider : MonoBehaviour
     /// </summary>
     public virtual IEnumerator MoveObject(Transform thisTransform, Vector3 startPos, Vector3 endPos, float time)
     {
-        var i = default(float);
+        float i = 0;
         float rate = 1 / time;
         while (i < 1)
         {

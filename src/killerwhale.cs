@@ -8,8 +8,6 @@ public class killerwhale : MonoBehaviour
 
     public String myname;
 
-    public killerwhale() { }
-
     public virtual void Start() { myname = gameObject.name; }
 
     public virtual void Update()

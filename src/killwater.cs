@@ -8,8 +8,6 @@ public class killwater : MonoBehaviour
 
     public String myname;
 
-    public killwater() { }
-
     public virtual void Start() { myname = gameObject.name; }
 
     public virtual void Update()
@@ -23,7 +21,7 @@ public class killwater : MonoBehaviour
         {
             // Removed once the radar is more than 200 units past it in z. This applies to copies
             // only.
-            if (!(iRadar.gameObject.transform.position.z <= gameObject.transform.position.z + 200)) { UnityEngine.Object.Destroy(gameObject); }
+            if (iRadar.gameObject.transform.position.z > gameObject.transform.position.z + 200) { UnityEngine.Object.Destroy(gameObject); }
         }
     }
 }

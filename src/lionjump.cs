@@ -7,13 +7,11 @@ public class lionjump : MonoBehaviour
 {
     public AudioClip killSound;
 
-    public lionjump() { }
-
     public virtual void Start() { }
 
     public virtual IEnumerator MoveObject(Transform thisTransform, Vector3 startPos, Vector3 endPos, float time)
     {
-        var i = default(float);
+        float i = 0;
         float rate = 1 / time;
         while (i < 1)
         {

@@ -123,11 +123,11 @@ public class pause1 : MonoBehaviour
 					}
 				}
 				// Any hit other than the play button ends this frame here.
-				if (!(hit.transform.name == "playButton"))
+				if (hit.transform.name != "playButton")
 				{
 					return;
 				}
-				if (!(Input.GetTouch(0).phase == UnityEngine.TouchPhase.Ended))
+				if (Input.GetTouch(0).phase != UnityEngine.TouchPhase.Ended)
 				{
 					return;
 				}

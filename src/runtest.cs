@@ -4,8 +4,6 @@ using UnityEngine;
 [Serializable]
 public class runtest : MonoBehaviour
 {
-    public runtest() { }
-
     public virtual void Start() { }
 
     /// <summary>

@@ -4,8 +4,6 @@ using UnityEngine;
 [Serializable]
 public class scoresize : MonoBehaviour
 {
-    public scoresize() { }
-
     /// <summary>
     /// Font height is one sixteenth of screen height, rounded down: 1080 gives 67.
     /// </summary>

@@ -4,8 +4,6 @@ using UnityEngine;
 [Serializable]
 public class splash : MonoBehaviour
 {
-    public splash() { }
-
     public virtual void Start()
     {
         Rect r1 = gameObject.guiTexture.pixelInset;

@@ -4,8 +4,6 @@ using UnityEngine;
 [Serializable]
 public class taptextsize : MonoBehaviour
 {
-    public taptextsize() { }
-
     /// <summary>
     /// Font height is one twenty-fifth of screen height, rounded down: 1080 gives 43.
     /// </summary>

@@ -11,8 +11,6 @@ public class testrun : MonoBehaviour
 
     public Transform eric;
 
-    public testrun() { }
-
     /// <summary>
     /// Stands idle for five seconds, then starts running.
     /// </summary>

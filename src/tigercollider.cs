@@ -23,8 +23,6 @@ public class tigercollider : MonoBehaviour
 
     public bool killed;
 
-    public tigercollider() { }
-
     public virtual void Start() { killed = false; }
 
     /// <summary>
@@ -33,7 +31,7 @@ public class tigercollider : MonoBehaviour
     /// </summary>
     public virtual IEnumerator MoveObject(Transform thisTransform, Vector3 startPos, Vector3 endPos, float time)
     {
-        var i = default(float);
+        float i = 0;
         float rate = 1 / time;
         while (i < 1)
         {

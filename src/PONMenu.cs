@@ -68,7 +68,7 @@ public class PONMenu : MonoBehaviour{
 	}
 
 	public virtual void Update (){
-		// Stays true only during the frame a run starts, because line 147 sets it and the next
+		// Stays true only during the frame a run starts: the run start below sets it and the next
 		// Update clears it.
 		clearing=false;
 		// Fires once, on the frame playing falls from true to false while away from home.

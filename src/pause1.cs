@@ -57,13 +57,13 @@ public class pause1 : MonoBehaviour
 		audio.PlayOneShot(drop);
 		if (paused)
 		{
-			UnityEngine.Time.timeScale = 1;
+			Time.timeScale = 1;
 			paused = false;
 			guiPause.text = "Pause";
 		}
 		else
 		{
-			UnityEngine.Time.timeScale = 0;
+			Time.timeScale = 0;
 			paused = true;
 			guiPause.text = "Resume";
 		}
@@ -87,7 +87,7 @@ public class pause1 : MonoBehaviour
 				{
 					// Pause, home and play act on touch end, rate and like on touch begin, so a
 					// single touch triggers a button only once.
-					if (Input.GetTouch(0).phase == UnityEngine.TouchPhase.Ended)
+					if (Input.GetTouch(0).phase == TouchPhase.Ended)
 					{
 						togglePause();
 						return;
@@ -95,7 +95,7 @@ public class pause1 : MonoBehaviour
 				}
 				if (hit.transform.name == "homeButton")
 				{
-					if (Input.GetTouch(0).phase == UnityEngine.TouchPhase.Ended)
+					if (Input.GetTouch(0).phase == TouchPhase.Ended)
 					{
 						audio.PlayOneShot(drop);
 						PONMenu.backhomeswitch = true;
@@ -104,7 +104,7 @@ public class pause1 : MonoBehaviour
 				}
 				if (hit.transform.name == "rate")
 				{
-					if (Input.GetTouch(0).phase == UnityEngine.TouchPhase.Began)
+					if (Input.GetTouch(0).phase == TouchPhase.Began)
 					{
 						audio.PlayOneShot(drop);
 						rating = true;
@@ -114,7 +114,7 @@ public class pause1 : MonoBehaviour
 				}
 				if (hit.transform.name == "like")
 				{
-					if (Input.GetTouch(0).phase == UnityEngine.TouchPhase.Began)
+					if (Input.GetTouch(0).phase == TouchPhase.Began)
 					{
 						audio.PlayOneShot(drop);
 						rating = true;
@@ -127,7 +127,7 @@ public class pause1 : MonoBehaviour
 				{
 					return;
 				}
-				if (Input.GetTouch(0).phase != UnityEngine.TouchPhase.Ended)
+				if (Input.GetTouch(0).phase != TouchPhase.Ended)
 				{
 					return;
 				}
@@ -135,13 +135,13 @@ public class pause1 : MonoBehaviour
 				audio.PlayOneShot(drop);
 				// Scores are saved before the static counters are zeroed below; reversing this
 				// would store zeros.
-				UnityEngine.PlayerPrefs.SetInt("This_Score", UpdaterScript.score);
-				UnityEngine.PlayerPrefs.SetInt("This_Coin_Score", UpdaterScript.coincount);
+				PlayerPrefs.SetInt("This_Score", UpdaterScript.score);
+				PlayerPrefs.SetInt("This_Coin_Score", UpdaterScript.coincount);
 				// Run coins are added to the saved total, which starts at 0 if absent.
-				UnityEngine.PlayerPrefs.SetInt("Total_Coin", UnityEngine.PlayerPrefs.GetInt("Total_Coin", 0) + UpdaterScript.coincount);
-				if (UpdaterScript.score > UnityEngine.PlayerPrefs.GetInt("High_Score", 0))
+				PlayerPrefs.SetInt("Total_Coin", PlayerPrefs.GetInt("Total_Coin", 0) + UpdaterScript.coincount);
+				if (UpdaterScript.score > PlayerPrefs.GetInt("High_Score", 0))
 				{
-					UnityEngine.PlayerPrefs.SetInt("High_Score", UpdaterScript.score);
+					PlayerPrefs.SetInt("High_Score", UpdaterScript.score);
 				}
 				Player.transform.position = new Vector3(0, 1.2f, 0);
 				// Restores the base speed that UpdaterScript raised during the run.
@@ -164,7 +164,7 @@ public class pause1 : MonoBehaviour
 				Eric.transform.animation.CrossFade("run B", 0);
 				if (PONMenu.first && PONMenu.playing)
 				{
-					Player.transform.Translate(Vector3.forward * UnityEngine.Time.deltaTime * myFirstPersonController.forwardSpeed);
+					Player.transform.Translate(Vector3.forward * Time.deltaTime * myFirstPersonController.forwardSpeed);
 				}
 			}
 		}
